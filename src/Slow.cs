@@ -1,0 +1,24 @@
+using UnityEngine;
+
+public class Slow : MonoBehaviour
+{
+	public static Slow Show(Vector3 pos)
+	{
+		// pos is not used; the instance appears at the prefab's position.
+		return Instantiate(Prefabs.slow) as Slow;
+	}
+
+	public void	Start()
+	{
+		renderer.material.mainTextureScale = 0.5f * Vector2.one;
+		renderer.material.mainTextureOffset = new Vector2(0.5f, 0.0f);
+	}
+
+	public void	Update()
+	{
+		float t = Mathf.Repeat(Time.fixedTime, 0.25f * 2.0f);
+		// Steps through 4 quadrants of the 2x2 atlas, each for 0.125 s.
+		int phase = (int)(t / (0.25f * 2.0f) * 4.0f);
+		renderer.material.mainTextureOffset = new Vector2(1 - phase % 2, phase / 2) * 0.5f;
+	}
+}
