@@ -32,8 +32,15 @@ public class AM_Purchase
             return AM_INIT_ERROR.INITIALIZING;
         }
 
-        // The callback is stored but not called here; _wasInit is never set in this class.
+        // The billing service's answer sets _wasInit, clears the pending callback, then calls it.
         _initResultCallback += callback;
+        Billing.Init((result) =>
+        {
+            _wasInit = result;
+            DeferredResultDelegate initCallback = _initResultCallback;
+            _initResultCallback = null;
+            initCallback(result);
+        });
 
         return AM_INIT_ERROR.OK;
     }
@@ -61,12 +68,12 @@ public class AM_Purchase
 
         if (!_wasInit)
         {
-            // Starts an init first. On success the callback is stored as the pending purchase; on
-            // failure it gets (false, -1).
+            // Starts an init first. On success it buys the item; on failure the callback gets
+            // (false, -1).
             AM_Purchase.Init((result) =>
                              {
                 if (result == true)
-                    _purchaseResultCallback += callback;
+                    BuyItem(item, callback);
                 else
                     callback(false, -1);
 
@@ -80,8 +87,18 @@ public class AM_Purchase
         // Throws if item lies outside _items, or if _items is null because APvDZ_Purchase.Init has
         // not run.
         string productId = _items[item];
+        Billing.Buy(productId, (paid) =>
+        {
+            DeferredResultDelegate2 purchaseCallback = _purchaseResultCallback;
+            _purchaseResultCallback = null;
+            purchaseCallback(paid, paid ? item : -1);
+        });
             
         return AM_BUY_ERROR.OK;
 
     }
 }
+
+public enum AM_INIT_ERROR { OK, WAS_INIT, INITIALIZING }
+
+public enum AM_BUY_ERROR { OK, NOT_PREVIOUS_COMPLETE, NO_CALLBACK, WASNT_INIT }

@@ -4,8 +4,9 @@ public class Slow : MonoBehaviour
 {
 	public static Slow Show(Vector3 pos)
 	{
-		// pos is not used; the instance appears at the prefab's position.
-		return Instantiate(Prefabs.slow) as Slow;
+		Slow slow = Instantiate(Prefabs.slow) as Slow;
+		slow.transform.position = pos;
+		return slow;
 	}
 
 	public void	Start()

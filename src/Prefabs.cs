@@ -1,0 +1,10 @@
+using UnityEngine;
+
+/// <summary>
+/// Filled by the scene.
+/// </summary>
+public class Prefabs
+{
+	public static Material	textMaterial;
+	public static Slow		slow;
+}
