@@ -5,11 +5,10 @@ public class Rotate : MonoBehaviour
 	public	float	speed = 1;
 
 	/// <summary>
-	/// Both fields are static, so every Rotate shares one step counter and one timer; each instance
-	/// adds its own speed.
+	/// Each Rotate keeps its own step counter and timer.
 	/// </summary>
-	private static float	_time = 0;
-	private static int	phase;
+	private float	_time = 0;
+	private int	phase;
 
 	private void	Update()
 	{

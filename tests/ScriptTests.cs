@@ -55,13 +55,15 @@ public class ScriptTests
 	public void RotateStepsThirtyDegreesBackwardsEachOneOverSpeedSeconds()
 	{
 		Rotate rotate = new GameObject("Rotate").AddComponent<Rotate>();
-		rotate.speed = 2;
+		Rotate other = new GameObject("Rotate").AddComponent<Rotate>();
+		rotate.speed = other.speed = 2;
 		Engine.Frame(0.25f);
 		Assert.Equal(Vector3.zero, rotate.transform.eulerAngles);
 		Engine.Frame(0.25f);
-		float first = rotate.transform.eulerAngles.z;
+		Assert.Equal(330, rotate.transform.eulerAngles.z);
 		Scene.Frames(2, 0.25f);
-		Assert.Equal(30, (first - rotate.transform.eulerAngles.z + 360) % 360);
+		Assert.Equal(300, rotate.transform.eulerAngles.z);
+		Assert.Equal(rotate.transform.eulerAngles, other.transform.eulerAngles);
 	}
 
 	[Fact]
