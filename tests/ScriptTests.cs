@@ -114,7 +114,7 @@ public class ScriptTests
 	}
 
 	[Fact]
-	public void TestFpsSwapsItsObjectsOnEachTouchThatBegins()
+	public void TestFPSSwapsItsObjectsOnEachTouchThatBegins()
 	{
 		GameObject a = new GameObject("a"), b = new GameObject("b"), test = new GameObject("TestFPS");
 		test.active = false;
