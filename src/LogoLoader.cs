@@ -129,7 +129,7 @@ public class LogoLoader : MonoBehaviour
 		// fadeTime it holds, above 0 it fades out.
 		if(_time > fadeTime + displayTime)
 		{
-			renderer.material.color = new Color(0.5f, 0.5f, 0.5f, (fadeTime * 2 + displayTime - _time) * 1 / fadeTime);
+			renderer.material.color = new Color(0.5f, 0.5f, 0.5f, (fadeTime * 2 + displayTime - _time) / fadeTime);
 		}
 		else if(_time > fadeTime)
 		{
@@ -144,7 +144,7 @@ public class LogoLoader : MonoBehaviour
 		}
 		else if(_time > 0)
 		{
-			renderer.material.color = new Color(0.5f, 0.5f, 0.5f, _time * 1 / fadeTime);
+			renderer.material.color = new Color(0.5f, 0.5f, 0.5f, _time / fadeTime);
 		}
 		else
 		{
